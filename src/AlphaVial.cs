@@ -101,6 +101,8 @@ namespace AlphaVial
                         throw new ArgumentException(string.Format("AlphaTrayConvert Error: NumRows is {0}. Must be between 1 and 26", NumRows));
                     if (NumCols == 0)
                         throw new ArgumentException(string.Format("AlphaTrayConvert Error: NumCol must be greater than 0."));
+                    if (row == 0 || row > NumRows)
+                        throw new ArgumentException(string.Format("AlphaTrayConvert Error: VialNumber is {0}. Must be between 1 and {1}", vialnumber, NumRows * NumCols));
 
                     // Row 2, column 3 with row letters renders vial 11 as "B3".
                     string alphrow = Rows[row-1]; 
@@ -118,6 +120,8 @@ namespace AlphaVial
                         throw new ArgumentException(string.Format("AlphaTrayConvert Error: NumCols is {0}. Must be between 1 and 26", NumCols));
                     if (NumRows == 0)
                         throw new ArgumentException(string.Format("AlphaTrayConvert Error: NumRows must be greater than 0."));
+                    if (row == 0 || row > NumRows)
+                        throw new ArgumentException(string.Format("AlphaTrayConvert Error: VialNumber is {0}. Must be between 1 and {1}", vialnumber, NumRows * NumCols));
 
                     // With column letters the same vial 11 renders as "C2".
                     string alphcol = Rows[col - 1];
@@ -159,6 +163,8 @@ namespace AlphaVial
                     {
                         throw new ArgumentException(string.Format("alphavialConvert Error: alphavial incorrect. {0}", alphavial));
                     }
+                    if (col == 0 || col > NumCols)
+                        throw new ArgumentException(string.Format("alphavialConvert Error: alphavial incorrect. {0}", alphavial));
 
                     //uppercase the alpha
                     strrow = strrow.ToUpper();
@@ -205,6 +211,8 @@ namespace AlphaVial
                     {
                         throw new ArgumentException(string.Format("alphavialConvert Error: alphavial incorrect. {0}", alphavial));
                     }
+                    if (row == 0)
+                        throw new ArgumentException(string.Format("alphavialConvert Error: alphavial incorrect. {0}", alphavial));
 
                     //uppercase the alpha
                     strrow = strrow.ToUpper();
@@ -229,6 +237,10 @@ namespace AlphaVial
 
                         //calcualte vialnumber
                         vialnumber = ((row - 1) * NumCols) + colval;
+                    }
+                    else
+                    {
+                        throw new ArgumentException(string.Format("alphavialConvert Error: alphavial incorrect. {0}", alphavial));
                     }
                 }
 
@@ -381,6 +393,7 @@ namespace AlphaVial
                 frmUserInput.ShowDialog(); 
                 // This is null if the form was closed without pressing Ok.
                 results = frmUserInput.UserInputString;
+                frmUserInput.Dispose();
             }
         }
     }

@@ -50,12 +50,13 @@ namespace AlphaVial.Tests
         }
 
         [Theory]
-        [InlineData("B")]
-        [InlineData("Bx")]
-        [InlineData("B-1")]
-        public void LabelWithoutNumberThrows(string label)
+        [InlineData("B", true)]
+        [InlineData("Bx", true)]
+        [InlineData("B-1", true)]
+        [InlineData("12", false)]
+        public void LabelWithoutLetterOrNumberThrows(string label, bool rowIsAlpha)
         {
-            AlphaVialConvert task = Host(new AlphaVialConvert { ConverstionType = AlphaVialConvert.AVConversion.AlphanumericToVial, AlphaVial = label });
+            AlphaVialConvert task = Host(new AlphaVialConvert { ConverstionType = AlphaVialConvert.AVConversion.AlphanumericToVial, AlphaVial = label, RowIsAlpha = rowIsAlpha });
 
             ArgumentException e = Assert.Throws<ArgumentException>(() => task.VialNumber);
             Assert.Contains(label, e.Message);
