@@ -74,17 +74,16 @@ namespace AlphaVial
 
                 uint row = 0; 
                 uint col = 0; 
-                Int64 temp = 0;
+                Int64 remainder = 0;
+
+
                 // Vials are counted along a row first, so the divisor is the column count.
-                Int64 tempnumrows = Convert.ToInt32(NumCols);
-
-
                 // Example with 8 columns: vial 11 gives quotient 1 and remainder 3, so row 2,
                 // column 3.
-                row = Convert.ToUInt32(Math.DivRem(Convert.ToInt32(vialnumber) , tempnumrows , out temp));
+                row = Convert.ToUInt32(Math.DivRem(Convert.ToInt32(vialnumber) , Convert.ToInt32(NumCols) , out remainder));
                 row++; 
 
-                col = Convert.ToUInt32 (temp); 
+                col = Convert.ToUInt32 (remainder); 
                 // A zero remainder means the last column of the previous row: vial 16 gives 2
                 // remainder 0, which becomes row 2, column 8.
                 if (col == 0)
