@@ -144,7 +144,6 @@ namespace AlphaVial
 
                 uint row = 0;
                 uint col = 0;
-                Int32 numC = Convert.ToInt32(NumCols);
 
                 if (RowIsAlpha)
                 {
@@ -158,7 +157,7 @@ namespace AlphaVial
                         // ArgumentException carrying the label.
                         col = UInt32.Parse(strcol);
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         throw new ArgumentException(string.Format("alphavialConvert Error: alphavial incorrect. {0}", alphavial));
                     }
@@ -206,7 +205,7 @@ namespace AlphaVial
                     {
                         row = UInt32.Parse(strcol);
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         throw new ArgumentException(string.Format("alphavialConvert Error: alphavial incorrect. {0}", alphavial));
                     }
