@@ -198,12 +198,12 @@ namespace AlphaVial
                 }
                 else
                 {//First character is alpha character
-                    string strrow = alphavial.Substring(0,1);
+                    string strcol = alphavial.Substring(0,1);
                     //Second character(s) is numeric
-                    string strcol = alphavial.Substring(1);
+                    string strrow = alphavial.Substring(1);
                     try
                     {
-                        row = UInt32.Parse(strcol);
+                        row = UInt32.Parse(strrow);
                     }
                     catch (Exception)
                     {
@@ -213,9 +213,9 @@ namespace AlphaVial
                         throw new ArgumentException(string.Format("alphavialConvert Error: alphavial incorrect. {0}", alphavial));
 
                     //uppercase the alpha
-                    strrow = strrow.ToUpper();
+                    strcol = strcol.ToUpper();
 
-                    int entries = Regex.Matches(strrow, "[A-Z]").Count;
+                    int entries = Regex.Matches(strcol, "[A-Z]").Count;
                     // Example with 8 columns: "C2" gives (2-1)*8+3 = 11, with the number giving
                     // the row.
                     if (entries == 1)
@@ -225,7 +225,7 @@ namespace AlphaVial
                         uint entry = 1;
                         foreach (string a in Rows)
                         {
-                            if (strrow == a)
+                            if (strcol == a)
                             {
                                 colval = entry;
                                 break;
