@@ -263,7 +263,7 @@ namespace AlphaVial
             if (NumRows > 26)
                 throw new ArgumentException(string.Format("AlphaTrayConvert Error: NumRows is {0}. Maximum is 26", NumRows));
             if (NumRows == 0)
-                throw new ArgumentException(string.Format("AlphaTrayConvert Error: NumRows is 0. Must be between 1 and 26", NumRows));
+                throw new ArgumentException(string.Format("AlphaTrayConvert Error: NumRows is {0}. Must be between 1 and 26", NumRows));
             if (NumCols == 0)
                 throw new ArgumentException(string.Format("AlphaTrayConvert Error: NumCol must be greater than 0."));
         }
